@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IDestroy : MonoBehaviour
+{
+    public void Destroy()
+    {
+        Destroy(this.gameObject);
+    }
+}

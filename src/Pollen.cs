@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Pollen : MonoBehaviour
+{
+    public float speed;
+
+    void Update() {
+        transform.Translate(Vector2.left * speed);
+    }
+}

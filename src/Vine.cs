@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Vine : MonoBehaviour {
+
+    public EnemySpawnType enemyType;
+}
