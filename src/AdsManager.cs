@@ -1,6 +1,6 @@
 /*
- * Holds an interstitial ad and its event handlers. Showing and requesting ads have empty bodies,
- * so only the loaded handler has any effect, and it sets isLoaded.
+ * Holds an interstitial ad and its event handlers. Start requests an ad; ShowAds shows it once the
+ * loaded handler has set isLoaded.
  */
 using System;
 
@@ -29,19 +29,26 @@ public class AdsManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-           
+        RequestAd();
     }
 
     public void ShowAds()
     {
+        if (isLoaded)
+            interstitial.Show();
     }
 
     private void RequestAd()
     {
+        interstitial = new InterstitialAd(adUnitId);
+        interstitial.OnAdLoaded += HandleInterstitialLoaded;
+        interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
+        interstitial.OnAdOpening += HandleInterstitialOpened;
+        interstitial.LoadAd(new AdRequest.Builder().Build());
     }
 
     /// <summary>
-    /// Sets isLoaded to true; nothing in this class reads it.
+    /// Sets isLoaded to true; ShowAds reads it.
     /// </summary>
     public void HandleInterstitialLoaded(object sender, EventArgs args)
     {

@@ -27,7 +27,7 @@ public class Enemy : MonoBehaviour
     }
 
     public void SetHealth(int h) {
-        
+        Health = h;
     }
 
     void OnTriggerExit2D(Collider2D col) {

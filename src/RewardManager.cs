@@ -1,6 +1,6 @@
 /*
- * Holds a rewarded video ad field, but every method is empty, so nothing is requested, shown or
- * rewarded.
+ * Requests a rewarded video at start and shows it on ShowRewardAd; the reward revives the player
+ * through UIManager.GiveReward.
  */
 using UnityEngine;
 using GoogleMobileAds.Api;
@@ -14,18 +14,29 @@ public class RewardManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        rewardBasedVideo = RewardBasedVideoAd.Instance;
+        rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
+        RequestRewardBasedVideo();
+    }
 
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdRewarded -= HandleRewardBasedVideoRewarded;
     }
 
     private void RequestRewardBasedVideo()
     {
+        rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), "");
     }
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
+        GameObject.Find("UI_Manager").GetComponent<UIManager>().GiveReward();
     }
 
     public void ShowRewardAd()
     {
+        if (rewardBasedVideo.IsLoaded())
+            rewardBasedVideo.Show();
     }
 }
