@@ -138,14 +138,6 @@ public static class Scenes
         Obj("MF_Point_00", null, -6, 2, "MF_POINT_LEFT");
         Obj("MF_Point_01", null, 4, 2, "MF_POINT_RIGHT");
 
-        DifficultyManager difficulty = Add<DifficultyManager>(Obj("DifficultyManager"));
-        difficulty.Difficulty_Stages = new[]
-        {
-            new Level_Difficulty { Name = "Easy", boss_health = 200, spawnMF = false },
-            new Level_Difficulty { Name = "Normal", boss_health = 230, spawnMF = true },
-            new Level_Difficulty { Name = "Hard", boss_health = 260, spawnMF = true },
-            new Level_Difficulty { Name = "Expert", boss_health = 300, spawnMF = true },
-        };
 
         // HUD
         HealthUI hp = Add<HealthUI>(Label("HP", "HP. 4", c).gameObject);
@@ -165,7 +157,16 @@ public static class Scenes
         if (mobile) Add<m>(Obj("MobileControls"));
         else Add<KeyBoardInput>(Obj("KeyBoardInput"));
 
-        Boss(difficulty);
+        DifficultyManager difficulty = Add<DifficultyManager>(Obj("DifficultyManager"));
+        difficulty.Difficulty_Stages = new[]
+        {
+            new Level_Difficulty { Name = "Easy", boss_health = 200, spawnMF = false },
+            new Level_Difficulty { Name = "Normal", boss_health = 230, spawnMF = true },
+            new Level_Difficulty { Name = "Hard", boss_health = 260, spawnMF = true },
+            new Level_Difficulty { Name = "Expert", boss_health = 300, spawnMF = true },
+        };
+
+        Boss();
 
         // Game over: the canvas's clip shows the card; the card holds the coins, the cup and the buttons
         GameObject over = Label("GameOverCanvas", "YOU DIED!", c, false).gameObject;
@@ -263,7 +264,7 @@ public static class Scenes
         return player;
     }
 
-    static void Boss(DifficultyManager difficulty)
+    static void Boss()
     {
         GameObject boss = Obj("Main_Boss", null, 7, -0.5f);
         Add<SpriteRenderer>(boss);
