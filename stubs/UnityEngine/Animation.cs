@@ -41,9 +41,8 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        internal string stateName, stateTag;
+        internal string stateTag;
         public bool IsTag(string tag) => stateTag == tag;
-        public bool IsName(string name) => stateName == name;
     }
 
     public class Animator : Behaviour
@@ -81,7 +80,7 @@ namespace UnityEngine
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
-            => layers.TryGetValue(layer, out Layer l) ? new AnimatorStateInfo { stateName = l.state.name, stateTag = l.state.tag } : default;
+            => layers.TryGetValue(layer, out Layer l) ? new AnimatorStateInfo { stateTag = l.state.tag } : default;
 
         public string CurrentState(int layer) => layers.TryGetValue(layer, out Layer l) ? l.state.name : null;
 

@@ -65,7 +65,7 @@ namespace UnityEngine
         {
             frame++;
             float dt = FrameTime * Time.timeScale;
-            Time.Advance(dt, frame);
+            Time.Advance(dt);
             foreach (MonoBehaviour b in LiveBehaviours())
                 if (!b.started && IsRunning(b)) { b.started = true; Call(b, "Start", null); }
             if (dt > 0)

@@ -15,10 +15,9 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
         public static float timeScale { get; set; } = 1;
-        public static int frameCount { get; private set; }
 
-        internal static void Advance(float dt, int frame) { deltaTime = dt; time += dt; timeSinceLevelLoad += dt; frameCount = frame; }
-        internal static void Reset() { deltaTime = time = timeSinceLevelLoad = 0; timeScale = 1; frameCount = 0; }
+        internal static void Advance(float dt) { deltaTime = dt; time += dt; timeSinceLevelLoad += dt; }
+        internal static void Reset() { deltaTime = time = timeSinceLevelLoad = 0; timeScale = 1; }
     }
 
     public enum KeyCode { None, Space, DownArrow, LeftArrow, RightArrow, H, R, S, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9 }
@@ -86,13 +85,12 @@ namespace UnityEngine
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public Vector2 mainTextureOffset;
         public void SetFloat(string name, float value) => floats[name] = value;
-        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0;
     }
 
     public class Renderer : Component
     {
         Material ownMaterial;
-        public Material material { get => ownMaterial ??= new Material(); set => ownMaterial = value; }
+        public Material material => ownMaterial ??= new Material();
     }
 
     public class SpriteRenderer : Renderer

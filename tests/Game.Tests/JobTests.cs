@@ -226,7 +226,7 @@ public class JobTests : GameTest
         Assert.Contains("GameOverCanvas: YOU DIED!", Die());
         Assert.DoesNotContain("GAME OVER", Do("run 1s"));
         Assert.Contains("GameOverCard: GAME OVER", Do("run 0.6s"));
-        Assert.Contains("[ad] interstitial shown", console.ToString());
+        Assert.Contains("[ad] interstitial", console.ToString());
         Assert.DoesNotContain("ReviveButton", Do("run 1"));
         Assert.Contains("CardCoins: 15", Do("run 1.5s"));
         Assert.Equal(15, PlayerPrefs.GetInt("coins"));
