@@ -147,6 +147,24 @@ public class RuleTests : GameTest
         Assert.DoesNotContain("ReviveButton", Do("run 1.6s"));
     }
 
+    [Fact]
+    public void AReviveAfterARetrySpawnsOnePlayer()
+    {
+        PlayerPrefs.SetInt("death", 3);
+        StartQuiet();
+        Die();
+        Do("run 1.6s");
+        Do("click RetryButton");
+        Do("run 3.1s");
+        Boss_AI_Behaviour.Instance.CancelInvoke();
+        Do("run 30");
+        Die();
+        Do("run 1.6s");
+        Do("click ReviveButton");
+        Do("run 1");
+        Assert.Single(Engine.LiveObjects(), g => g.name == "revive_player");
+    }
+
     [Theory]
     [InlineData(99, false)]
     [InlineData(100, true)]
