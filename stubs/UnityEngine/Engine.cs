@@ -93,7 +93,7 @@ namespace UnityEngine
             building++;
             try { scenes[buildIndex](); }
             finally { building--; }
-            foreach (GameObject g in Live()) WakeObject(g);
+            foreach (GameObject g in Live()) WakeObject(g, false);
             if (pendingOperation != null) { pendingOperation.isDone = true; pendingOperation = null; }
             RunDestroys();
         }
@@ -125,22 +125,25 @@ namespace UnityEngine
 
         internal static void Added(Component c)
         {
-            if (c is MonoBehaviour && building == 0 && IsLive(c.gameObject)) WakeObject(c.gameObject);
+            if (c is MonoBehaviour b && building == 0 && IsLive(c.gameObject)) WakeBehaviour(b, false);
         }
 
-        static void WakeObject(GameObject g)
+        /// <summary>Awake, then OnEnable, for a behaviour not yet awake; OnEnable alone for one re-enabled.</summary>
+        static void WakeBehaviour(MonoBehaviour b, bool reenable)
         {
-            foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToArray())
-            {
-                if (b.destroyed || !g.activeInHierarchy) continue;
-                if (!b.awoken) { b.awoken = true; Call(b, "Awake", null); }
-                if (b.enabled && !b.destroyed) Call(b, "OnEnable", null);
-            }
+            if (b.destroyed || !b.gameObject.activeInHierarchy || (b.awoken && !reenable)) return;
+            if (!b.awoken) { b.awoken = true; Call(b, "Awake", null); }
+            if (b.enabled && !b.destroyed) Call(b, "OnEnable", null);
+        }
+
+        static void WakeObject(GameObject g, bool reenable)
+        {
+            foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToArray()) WakeBehaviour(b, reenable);
         }
 
         internal static GameObject Wake(GameObject root)
         {
-            if (IsLive(root)) foreach (GameObject g in Tree(root)) if (g.activeInHierarchy) WakeObject(g);
+            if (IsLive(root)) foreach (GameObject g in Tree(root)) WakeObject(g, true);
             return root;
         }
 

@@ -69,7 +69,6 @@ namespace UnityEngine
     {
         public Collider2D collider;
         public Vector2 point;
-        public float distance;
     }
 
     public static class Physics2D
@@ -77,7 +76,7 @@ namespace UnityEngine
         static readonly Vector2 gravity = new Vector2(0, -9.81f);
         const float Skin = 0.01f;
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
-        static Dictionary<(Collider2D, Collider2D), (bool trigger, Vector2 normal, ContactPoint2D[] points)> contacts = new();
+        static Dictionary<(Collider2D, Collider2D), (bool trigger, ContactPoint2D[] points)> contacts = new();
 
         public static void IgnoreCollision(Collider2D a, Collider2D b, bool ignore = true)
         {
@@ -99,7 +98,7 @@ namespace UnityEngine
                 var (min, max) = c.Bounds;
                 float tMin = 0, tMax = distance;
                 if (!Slab(origin.x, d.x, min.x, max.x, ref tMin, ref tMax) || !Slab(origin.y, d.y, min.y, max.y, ref tMin, ref tMax)) continue;
-                if (tMin < bestT) { bestT = tMin; best = new RaycastHit2D { collider = c, point = origin + d * tMin, distance = tMin }; }
+                if (tMin < bestT) { bestT = tMin; best = new RaycastHit2D { collider = c, point = origin + d * tMin }; }
             }
             return best;
         }
@@ -124,7 +123,7 @@ namespace UnityEngine
                 if (rb.angularVelocity != 0) rb.transform.Rotate(0, 0, rb.angularVelocity * dt);
             }
 
-            var now = new Dictionary<(Collider2D, Collider2D), (bool, Vector2, ContactPoint2D[])>();
+            var now = new Dictionary<(Collider2D, Collider2D), (bool, ContactPoint2D[])>();
             List<Collider2D> all = Colliders();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
@@ -140,7 +139,7 @@ namespace UnityEngine
                     float ox = Mathf.Min(amax.x, bmax.x) - Mathf.Max(amin.x, bmin.x);
                     float oy = Mathf.Min(amax.y, bmax.y) - Mathf.Max(amin.y, bmin.y);
                     if (trigger ? ox <= 0 || oy <= 0 : ox < -Skin || oy < -Skin) continue;
-                    if (trigger) { now[(a, b)] = (true, Vector2.zero, null); continue; }
+                    if (trigger) { now[(a, b)] = (true, null); continue; }
 
                     // The normal points from b to a; the pair separates along the axis of least overlap.
                     bool alongX = ox < oy;
@@ -153,7 +152,7 @@ namespace UnityEngine
                     ContactPoint2D[] points = alongX
                         ? new[] { Contact(normal.x > 0 ? amin.x : amax.x, Mathf.Max(amin.y, bmin.y), normal), Contact(normal.x > 0 ? amin.x : amax.x, Mathf.Min(amax.y, bmax.y), normal) }
                         : new[] { Contact(Mathf.Max(amin.x, bmin.x), normal.y > 0 ? amin.y : amax.y, normal), Contact(Mathf.Min(amax.x, bmax.x), normal.y > 0 ? amin.y : amax.y, normal) };
-                    now[(a, b)] = (false, normal, points);
+                    now[(a, b)] = (false, points);
                 }
 
             foreach (var pair in now)
@@ -176,7 +175,7 @@ namespace UnityEngine
             if (into < 0) body.velocity -= normal * into;
         }
 
-        static void Notify((Collider2D a, Collider2D b) pair, (bool trigger, Vector2 normal, ContactPoint2D[] points) c, string phase)
+        static void Notify((Collider2D a, Collider2D b) pair, (bool trigger, ContactPoint2D[] points) c, string phase)
         {
             if (c.trigger)
             {
