@@ -26,7 +26,7 @@ public static class Program
 
 public class Commands
 {
-    public const string Help = "run N | run Ns | key KEYCODE [N] | button NAME [N] | axis NAME VALUE | click BUTTON | type FIELD TEXT | look | quit";
+    public const string Help = "run N | run Ns | key KEYCODE[+KEYCODE...] [N] | button NAME [N] | axis NAME VALUE | click BUTTON | type FIELD TEXT | look | quit";
 
     /// <summary>Runs one command and returns what the screen shows after it.</summary>
     public string Do(string line)
@@ -42,10 +42,11 @@ public class Commands
             case "run" when w.Length == 2 && int.TryParse(w[1], out int frames):
                 Run(frames);
                 break;
-            case "key" when w.Length >= 2 && Enum.TryParse(w[1], out KeyCode key):
-                Engine.PressKey(key);
+            case "key" when w.Length >= 2 && w[1].Split('+').All(k => Enum.TryParse(k, out KeyCode _)):
+                KeyCode[] keys = w[1].Split('+').Select(Enum.Parse<KeyCode>).ToArray();
+                foreach (KeyCode key in keys) Engine.PressKey(key);
                 Run(count);
-                Engine.ReleaseKey(key);
+                foreach (KeyCode key in keys) Engine.ReleaseKey(key);
                 Run(1);
                 break;
             case "button" when w.Length >= 2:
@@ -104,6 +105,13 @@ public class Commands
             if (a != null && a.CurrentState(0) != null) s.Append($" [{a.CurrentState(0)}]");
             Image image = g.GetComponent<Image>();
             if (image != null) s.Append($" {image.color}");
+            if (image?.sprite != null) s.Append($" sprite {image.sprite.name}");
+            RectTransform rect = g.GetComponent<RectTransform>();
+            if (rect != null) s.Append($" anchored {rect.anchoredPosition}");
+            float angle = g.transform.eulerAngles.z;
+            if (Math.Round(angle, 1) % 360 != 0) s.Append($" rotated {angle:F1}°");
+            Renderer renderer = g.GetComponent<Renderer>();
+            if (renderer != null && renderer.material.mainTextureOffset != Vector2.zero) s.Append($" offset {renderer.material.mainTextureOffset}");
             s.Append('\n');
         }
         return s.ToString();

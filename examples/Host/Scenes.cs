@@ -2,7 +2,8 @@
  * The scenes that Unity would load, built in code from the game's own components: 1, the boss
  * fight; 2, the results; 3, the shop. Each builder creates the objects, names, tags and field
  * values that the scripts expect, the prefabs that they instantiate, and animator controllers
- * whose clip events chain the jobs. There is no art: objects carry no sprites or sounds.
+ * whose clip events chain the jobs. There is no art: objects carry no sounds, and the sprites that
+ * the scripts swap in are blank placeholders named after what they stand for.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -151,9 +152,9 @@ public static class Scenes
         Add<IDestroy>(tracker.waloop);
         Anim(tracker.waloop, State("waloop_in"), State("waloop_out", 0.3f, (0.3f, "Destroy")));
 
-        // The player, and the same player as the prefab that a revive spawns
+        // The player, and the same player at (0, 0) as the prefab that a revive spawns at ReviveSpawnPoint
         ui.playerPrefab = Engine.MakeAsset(Player(mobile));
-        Player(mobile);
+        Player(mobile, -6, -2.4f);
         if (mobile) Add<m>(Obj("MobileControls"));
         else Add<KeyBoardInput>(Obj("KeyBoardInput"));
 
@@ -198,6 +199,7 @@ public static class Scenes
         ui.WIN_CARD = winCard;
         ui.Final_Background = finalBackground;
         ui.canvasToHide = canvas;
+        ui.final_mugshot = new Sprite { name = "final_mugshot" };
         foreach (GameObject screen in new[] { over, win })
         {
             UIManager own = Add<UIManager>(screen);
@@ -209,9 +211,9 @@ public static class Scenes
         Add<RewardManager>(Obj("RewardManager"));
     }
 
-    static GameObject Player(bool mobile)
+    static GameObject Player(bool mobile, float x = 0, float y = 0)
     {
-        GameObject player = Obj("Player", null, -6, -2.4f, "Player");
+        GameObject player = Obj("Player", null, x, y, "Player");
         Obj("Sprite", player.transform);
         PlayerControl pc = Add<PlayerControl>(player);
         pc._rig = Body(player, RigidbodyType2D.Dynamic, 5);
@@ -513,6 +515,8 @@ public static class Scenes
             shopItem.description = items[i].description;
             shopItem.cost = items[i].cost;
             shopItem.isPicked = i == 0;
+            shopItem.pickedState = new Sprite { name = items[i].key + "_picked" };
+            shopItem.normalState = new Sprite { name = items[i].key + "_normal" };
             Label("Sold", "SOLD", slot.transform, false);
         }
         foreach (string side in new[] { "Left", "Right" })

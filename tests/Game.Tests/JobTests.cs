@@ -55,6 +55,10 @@ public class JobTests : GameTest
         Do("key S 40");
         Assert.True(Boss.Health < health);
         Assert.Equal(PlayerControl.PlayerState.idle, Player.playerState);
+
+        Do("key DownArrow+S 30");
+        float low = Player.Hand_Ducking.position.y;
+        Assert.InRange(Engine.LiveObjects().Last(g => g.name == "Bullet(Clone)").transform.position.y, low - 0.25f, low + 0.25f);
     }
 
     [Fact]
@@ -248,6 +252,9 @@ public class JobTests : GameTest
         Assert.Contains("HP: HP. 4", screen);
         Assert.Equal("revive_player", Player.name);
         Assert.Equal(4, Player.health);
+        Do("run 1s");
+        Assert.Equal(GameObject.Find("ReviveSpawnPoint").transform.position.x, Player.transform.position.x, 1);
+        Assert.Equal(-2.5f, Player.transform.position.y, 1);
     }
 
     [Fact]
