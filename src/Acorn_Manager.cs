@@ -39,14 +39,14 @@ public class Acorn_Manager : MonoBehaviour
         if (Acorns_array[currentIndex].gameObject != null)
         {
             Acorns_array[currentIndex].GetComponent<Acorn>().Shoot();
-            currentIndex++;
         }
+        currentIndex++;
     }
     void Shuffle(GameObject[] a)
     {
         for (int i = a.Length - 1; i > 0; i--)
         {
-            int r = UnityEngine.Random.Range(0, i);
+            int r = UnityEngine.Random.Range(0, i + 1);
             GameObject tmp = a[i];
             a[i] = a[r];
             a[r] = tmp;

@@ -27,10 +27,10 @@ public class Bullet : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Translate works in local space and ignores deltaTime, so speed is in units per frame
-        // along the bullet's own right axis, while the ray below always points along world right.
+        // along the bullet's own right axis, and the ray below points the same way.
         transform.Translate(Vector2.right * speed);
 
-        RaycastHit2D hitClosestHighest = Physics2D.Raycast(transform.position, Vector2.right, distance);
+        RaycastHit2D hitClosestHighest = Physics2D.Raycast(transform.position, transform.right, distance);
         if((hitClosestHighest.collider != null)){
             if(((hitClosestHighest.collider.tag == "Boss" && hitClosestHighest.collider.name != "GameObject") || (hitClosestHighest.collider.tag == "Enemy" && hitClosestHighest.collider.name != "GameObject") || hitClosestHighest.collider.tag == "MF"))
             {

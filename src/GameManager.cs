@@ -163,6 +163,7 @@ public class GameManager : MonoBehaviour
         }
 
         GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        count = 0;
 
         foreach (GameObject enemy in enemies)
         {

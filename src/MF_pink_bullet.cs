@@ -54,6 +54,7 @@ public class MF_pink_bullet : MonoBehaviour
         {
             GetComponent<Animator>().SetTrigger("die");
             _rb.velocity = Vector2.zero;
+            speed = 0;
             PlayerControl.Instance.Hit(transform);
         }
     }

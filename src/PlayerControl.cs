@@ -540,12 +540,12 @@ public class PlayerControl : MonoBehaviour
     public void outHit() {
         //OutCHange Player's State
         isHit = false;
-        isMovingLeft = false;
-        isMovingRight =  false;
-        isDucking = false;
         isHoldingShoot = false;
         if(_rig.velocity.y != 0) {
             //On JUmp
+            isMovingLeft = false;
+            isMovingRight =  false;
+            isDucking = false;
             _ani.Play("jumping");
             _rig.gravityScale = 12;
             playerState = PlayerState.outHit;

@@ -40,9 +40,9 @@ public class ProgressManager : MonoBehaviour
             return;
         }
 
-        // TimeToReach shrinks every frame, so t grows faster each frame and the cup speeds up as
-        // it approaches the target.
-        TimeToReach -= 0.03f;
+        // TimeToReach shrinks by 1.8 a second, so t grows faster each frame and the cup speeds up
+        // as it approaches the target.
+        TimeToReach -= 1.8f * Time.deltaTime;
         t += Time.deltaTime / TimeToReach;
         cup.GetComponent<RectTransform>().anchoredPosition = Vector2.Lerp(startPoint, nextPoint, t);        
     }

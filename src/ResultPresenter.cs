@@ -76,7 +76,7 @@ public class ResultPresenter : MonoBehaviour {
         while (true)
         {
             yield return new WaitForSeconds(displayEnemiesSpeed);
-            enemies += 1;
+            enemies = Mathf.Min(enemies + 1, ResultManager.enemiesKilled);
 
             string enem = enemies < 10 ? "0" + enemies.ToString() : enemies.ToString();
 
@@ -84,8 +84,7 @@ public class ResultPresenter : MonoBehaviour {
 
             EnemiesText.text = enem;
 
-            // The check follows the increment, so at least 01 is always shown before moving on,
-            // even with zero kills.
+            // The count stops at the stored kills, so zero kills shows 00.
             if (enemies >= ResultManager.enemiesKilled)
             {
                 StopCoroutine(courtine);

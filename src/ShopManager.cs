@@ -37,7 +37,6 @@ public class ShopManager : MonoBehaviour
                 GameObject temp = item.transform.parent.GetChild(1).gameObject;
                 temp.SetActive(true);
                 temp.transform.parent = GameObject.Find("Canvas").transform;
-                PickRandomItem();
                 CloseDoors();
 
                 int currentCoins = int.Parse(GameObject.Find("Coins").GetComponent<Text>().text);
@@ -48,6 +47,7 @@ public class ShopManager : MonoBehaviour
                 GameManager.Instance.PlayerCoins = remainingCoins;
 
                 GameObject.Find("Coins").GetComponent<Text>().text = remainingCoins.ToString();
+                PickRandomItem();
                 GameObject.Find("CurrentPlayerCoins").GetComponent<Animator>().Play("coinUpdate");
 
                 SoundManager.Instance.coinPickUp.Play();

@@ -80,7 +80,7 @@ public class SoundManager : MonoBehaviour
                 track.Stop();
                 track.volume = initialVolume;
                 track.pitch = 1;
-                StopCoroutine(currentCourtine);
+                yield break;
             }
 
         }

@@ -70,6 +70,7 @@ public class SpawnerCaller : MonoBehaviour
 
     void Spawn_Chomper()
     {
+        if (isChomperSpawned) { return; }
         SpawnerManager.Instance.Spawn_Chomper(transform.parent.transform);
         isChomperSpawned = true;
 

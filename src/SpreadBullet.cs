@@ -25,7 +25,7 @@ public class SpreadBullet : MonoBehaviour {
 	void Update () {
         transform.Translate(Vector2.right * speed);
 
-        RaycastHit2D hitClosestHighest = Physics2D.Raycast(transform.position, Vector2.right, distance);
+        RaycastHit2D hitClosestHighest = Physics2D.Raycast(transform.position, transform.right, distance);
         if ((hitClosestHighest.collider != null))
         {
             if (((hitClosestHighest.collider.tag == "Boss" && hitClosestHighest.collider.name != "GameObject") || (hitClosestHighest.collider.tag == "Enemy" && hitClosestHighest.collider.name != "GameObject") || hitClosestHighest.collider.tag == "MF" || hitClosestHighest.collider.gameObject.name == "Ground"))

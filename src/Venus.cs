@@ -6,6 +6,7 @@ public class Venus : MonoBehaviour
 
     Transform target;
     Rigidbody2D rb;
+    RigidbodyType2D bodyType;
 
     [Header("Enemy Behaviour")]
     [Space(5)]
@@ -28,6 +29,7 @@ public class Venus : MonoBehaviour
         }
         target = GameObject.FindWithTag("Player").transform;
         rb = GetComponent<Rigidbody2D>();
+        bodyType = rb.bodyType;
         GameManager.Instance.VenusNbr++;
     }
 
@@ -60,6 +62,7 @@ public class Venus : MonoBehaviour
             rb.bodyType = RigidbodyType2D.Static;
             return;
         }
+        rb.bodyType = bodyType;
 
 
         rb.velocity = -transform.right * speed;

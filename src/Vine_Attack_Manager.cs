@@ -45,7 +45,7 @@ public class Vine_Attack_Manager : MonoBehaviour
     {
         for (int i = a.Length - 1; i > 0; i--)
         {
-            int r = UnityEngine.Random.Range(0, i);
+            int r = UnityEngine.Random.Range(0, i + 1);
             Transform tmp = a[i];
             a[i] = a[r];
             a[r] = tmp;

@@ -124,6 +124,17 @@ public class JobTests : GameTest
         Do("key S 40");
         Do("run 1s");
         Assert.Equal(health, Boss.Health);
+
+        // Facing left, the spread's rays follow each bullet's flight and meet the chomper's right edge.
+        Do("key LeftArrow");
+        GameObject at = new GameObject("At");
+        at.transform.position = new Vector3(-9, -2.3f, 0);
+        SpawnerManager.Instance.Spawn_Chomper(at.transform);
+        Do("button SpreadShoot");
+        Do("run 3");
+        GameObject[] hits = Engine.LiveObjects().Where(g => g.name == "Hit_FX(Clone)").ToArray();
+        Assert.Equal(3, hits.Length);
+        Assert.All(hits, fx => Assert.Equal(-8.22f, fx.transform.position.x, 2));
     }
 
     [Fact]
@@ -189,7 +200,12 @@ public class JobTests : GameTest
         Transform spawn = GameObject.Find("MF_Point_01").transform;
         SpawnerManager.Instance.Spawn_Venus(spawn);
         SpawnerManager.Instance.Spawn_MF(spawn);
+        Enemy venus = GameObject.Find("Venus(Clone)").GetComponent<Enemy>();
+        venus.isActive = false;
+        Do("run 2");
+        venus.isActive = true;
         Do("run 1s");
+        Assert.True(venus.transform.position.x < spawn.position.x - 1);
         Assert.Equal(1, GameManager.Instance.VenusNbr);
         Assert.True(GameObject.Find("MF(Clone)").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsTag("Opening_Mouth"));
         Assert.NotNull(GameObject.Find("Pink_Bullet(Clone)"));
@@ -218,8 +234,11 @@ public class JobTests : GameTest
 
         Player.GOD_MODE = true;
         Ai.AcornAttack();
-        Do("run 3s");
+        Do("run 1");
+        Object.Destroy(Ai.current_acorns[0]);
+        Do("run 4s");
         Assert.Equal(3, Player.health);
+        Assert.DoesNotContain(Engine.LiveObjects(), g => g.name.StartsWith("Acorn"));
     }
 
     [Fact]
@@ -264,11 +283,13 @@ public class JobTests : GameTest
         Die();
         Do("run 1.6s");
         Assert.Contains("LoadingScreen: LOADING...", Do("click RetryButton"));
+        Do("click RetryButton");
         Do("run 0.5s");
         Assert.False(SoundManager.Instance.BossFight.isPlaying);
         Assert.Equal(0.255f, SoundManager.Instance.BossFight.volume);
         Assert.Contains("scene 1]", Do("run 2.6s"));
         Assert.Equal(4, Player.health);
+        Do("run 1s");
         Assert.True(SoundManager.Instance.BossFight.isPlaying);
 
         Die();
@@ -316,18 +337,20 @@ public class JobTests : GameTest
     [Fact]
     public void TheShopSellsThePickedItemAndTheNextFightHasIt()
     {
-        PlayerPrefs.SetInt("coins", 150);
+        PlayerPrefs.SetInt("coins", 300);
         string screen = Start(3);
-        Assert.Contains("Coins: 150", screen);
+        Assert.Contains("Coins: 300", screen);
         Assert.Contains("ItemName: HEART", screen);
         Assert.Contains("ItemCost: 100", screen);
         Assert.Contains("BuyButton: BUY", screen);
         screen = Do("click BuyButton");
-        Assert.Contains("Coins: 50", screen);
+        Assert.Contains("Coins: 200", screen);
         Assert.Contains("Sold: SOLD", screen);
         Assert.Contains("ItemName: TWO HEARTS", screen);
+        Assert.Contains("NeedMore: You need more coins", screen);
+        Assert.DoesNotContain("BuyButton", screen);
         Assert.Equal(1, PlayerPrefs.GetInt("HeartItem"));
-        Assert.Equal(50, PlayerPrefs.GetInt("coins"));
+        Assert.Equal(200, PlayerPrefs.GetInt("coins"));
         Do("click FightButton");
         Assert.Contains("HP: HP. 5", Do("run 3.1s"));
     }
@@ -422,6 +445,9 @@ public class JobTests : GameTest
         Do("run 1");
         Assert.True(GameManager.Instance.CanAttack());
         SpawnerManager.Instance.Spawn_Venus(GameObject.Find("MF_Point_01").transform);
+        Do("run 1");
+        Assert.True(GameManager.Instance.CanAttack());
+        SpawnerManager.Instance.Spawn_Venus(GameObject.Find("MF_Point_00").transform);
         Do("run 1");
         Assert.False(GameManager.Instance.CanAttack());
 

@@ -97,6 +97,17 @@ public class RuleTests : GameTest
         Assert.Equal(7 + coins, PlayerPrefs.GetInt("coins"));
     }
 
+    [Fact]
+    public void TheCupReachesItsPointWithSlowedTime()
+    {
+        StartQuiet();
+        for (int i = 0; i < 4; i++) Do("key Keypad2");
+        Boss.SetHealth(100);
+        Die();
+        Do("run 20s");
+        Assert.Equal(-22, Get<RectTransform>("Cup").anchoredPosition.x, 1);
+    }
+
     [Theory]
     [InlineData(9, 61, 50)]
     [InlineData(10, 61, 60)]
@@ -111,7 +122,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void TheResultsRollSecondsIntoMinutesAndShowAtLeastOneKill()
+    public void TheResultsRollSecondsIntoMinutesAndShowZeroKills()
     {
         ResultManager.time = 75;
         ResultManager.enemiesKilled = 0;
@@ -119,7 +130,7 @@ public class RuleTests : GameTest
         Assert.Contains("HealthText: 0/6", Start(2));
         string screen = Do("run 3s");
         Assert.Contains("TimeText: 01:15", screen);
-        Assert.Contains("EnemiesText: 01", screen);
+        Assert.Contains("EnemiesText: 00", screen);
         Assert.Contains("HealthText: 2/6", screen);
     }
 
