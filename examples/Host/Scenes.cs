@@ -155,7 +155,7 @@ public static class Scenes
         // The player, and the same player at (0, 0) as the prefab that a revive spawns at ReviveSpawnPoint
         ui.playerPrefab = Engine.MakeAsset(Player(mobile));
         Player(mobile, -6, -2.4f);
-        if (mobile) Add<m>(Obj("MobileControls"));
+        if (mobile) Add<MobileInput>(Obj("MobileControls"));
         else Add<KeyBoardInput>(Obj("KeyBoardInput"));
 
         DifficultyManager difficulty = Add<DifficultyManager>(Obj("DifficultyManager"));

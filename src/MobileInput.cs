@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
 
-public class m : MonoBehaviour
+public class MobileInput : MonoBehaviour
 {
     // Start is called before the first frame update
     void Start()
