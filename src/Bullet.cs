@@ -39,8 +39,8 @@ public class Bullet : MonoBehaviour {
                 //check if there is an hitFX, some hitfx is on script cause of cloning use on chomper
                 if (!hitClosestHighest.collider.name.Contains("Chomper"))
                 {
-                    GameObject gg = Instantiate(BulletOnHit_FX, this.transform);
-                    gg.transform.parent = null;
+                    GameObject hitFX = Instantiate(BulletOnHit_FX, this.transform);
+                    hitFX.transform.parent = null;
                 }
 
                 Enemy anemy = hitClosestHighest.collider.gameObject.GetComponent<Enemy>();

@@ -25,11 +25,11 @@ public class CoinCalculator : MonoBehaviour
 
     void LostScene()
     {
-        float currenthealth = DifficultyManager.Instance.currentDifficulty.boss_health - GameObject.Find("BossHealthManager").GetComponent<Enemy>().Health;
+        float removedHealth = DifficultyManager.Instance.currentDifficulty.boss_health - GameObject.Find("BossHealthManager").GetComponent<Enemy>().Health;
 
         // For example, with boss_health 200 and 110 health left, 90 has been removed, which is 45%
         // and earns 10 coins. Below 20%, no coins are added.
-        float pourcentage = (100 * currenthealth) / (DifficultyManager.Instance.currentDifficulty.boss_health);
+        float pourcentage = (100 * removedHealth) / (DifficultyManager.Instance.currentDifficulty.boss_health);
 
 
         if(pourcentage >= 50)

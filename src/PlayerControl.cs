@@ -38,7 +38,7 @@ public class PlayerControl : MonoBehaviour
     public ShootingType shootType;
     public bool isAutoShooting;
 
-    private int i = 1;
+    private int bulletCount = 1;
 
     [Space(10)]
     [Header ("Shooting Points")]
@@ -619,15 +619,15 @@ public class PlayerControl : MonoBehaviour
 
             GameObject temp_bullet;
 
-            if(i%2==0)
+            if(bulletCount%2==0)
             {
                 temp_bullet = Instantiate(Bullet, currentShootingPoint.position + new Vector3(0,-0.2f,0), transform.rotation);
-                i++;
+                bulletCount++;
             }
             else
             {
                 temp_bullet = Instantiate(Bullet, currentShootingPoint.position + new Vector3(0,0.2f,0), transform.rotation);
-                i++;
+                bulletCount++;
             }
             temp_bullet.transform.parent =null;
             Destroy(temp_bullet,1f);

@@ -17,9 +17,9 @@ public class ProgressManager : MonoBehaviour
     
     void OnEnable()
     {
-        float currenthealth = DifficultyManager.Instance.currentDifficulty.boss_health - GameObject.Find("BossHealthManager").GetComponent<Enemy>().Health;
+        float removedHealth = DifficultyManager.Instance.currentDifficulty.boss_health - GameObject.Find("BossHealthManager").GetComponent<Enemy>().Health;
 
-        pourcentage = (100 * currenthealth) / (DifficultyManager.Instance.currentDifficulty.boss_health);
+        pourcentage = (100 * removedHealth) / (DifficultyManager.Instance.currentDifficulty.boss_health);
     }
 
     private void Update()

@@ -89,7 +89,7 @@ public class UIManager : MonoBehaviour
 
     public void PauseTime()
     {
-        coroutine = WaitAndPrint(0.005f);
+        coroutine = WaitAndResumeTime(0.005f);
         StartCoroutine(coroutine);
     }
 
@@ -97,7 +97,7 @@ public class UIManager : MonoBehaviour
     /// WaitForSeconds counts scaled time, so this loop only advances while timeScale is above zero,
     /// and it keeps setting timeScale to 1 for as long as the coroutine lives.
     /// </summary>
-    IEnumerator WaitAndPrint(float waitTime)
+    IEnumerator WaitAndResumeTime(float waitTime)
     {
         while (true)
         {
