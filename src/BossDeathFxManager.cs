@@ -32,7 +32,7 @@ public class BossDeathFxManager : MonoBehaviour
         {
             yield return new WaitForSeconds(0.5f);
             int random = Random.Range(0, positions.Length);
-            GameObject temp = Instantiate(explosionPrefab, positions[random]);
+            Instantiate(explosionPrefab, positions[random]);
         }
     }
 }

@@ -645,7 +645,6 @@ public class PlayerControl : MonoBehaviour
             foreach(Transform spreadPoint in SpreadPoints)
             {
                 GameObject spreadBullet= Instantiate(SpreadBullet,spreadPoint);
-                float delay = spreadBullet.GetComponent<SpreadBullet>().delayBeforeDestroy;
                 if(spreadPoint.gameObject.name=="SpreadShootPointTop" || spreadPoint.gameObject.name=="SpreadShootPointBot")
                 {
                     spreadBullet.GetComponent<SpreadBullet>().delayBeforeDestroy +=0.1f;

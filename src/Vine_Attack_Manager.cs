@@ -37,7 +37,7 @@ public class Vine_Attack_Manager : MonoBehaviour
             CancelInvoke("SpawnVine");
             return;
         }
-        GameObject temp = Instantiate(Vine_Attack_Obj, vine_attack_points[index - 1]);
+        Instantiate(Vine_Attack_Obj, vine_attack_points[index - 1]);
         index++;
     }
 
