@@ -32,8 +32,8 @@ public class ProgressManager : MonoBehaviour
         Vector2 startPoint= new Vector2(-140f, -32.5f);
         // Each percent moves the target 2.36 units right of -140: 0% gives -140, 50% gives -22 and
         // 100% gives 96.
-        float translate = 2.36f * pourcentage - 140;
-        Vector2 nextPoint = new Vector2(translate, -32.5f);
+        float translate = 2.36f * pourcentage + startPoint.x;
+        Vector2 nextPoint = new Vector2(translate, startPoint.y);
 
        if(cup.GetComponent<RectTransform>().anchoredPosition.x == nextPoint.x)
         {
