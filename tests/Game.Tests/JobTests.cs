@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job in jobs.md, played through the start's scenes.</summary>
+/// <summary>One test for each job of the game, played through the start's scenes.</summary>
 public class JobTests : GameTest
 {
     [Fact]
